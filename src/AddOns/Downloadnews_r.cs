@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 using System.Net;
 using NinjaTrader.Data;
-using NinjaTrader.Indicator;
 using System.Windows;
 
 namespace NinjaTrader.NinjaScript.AddOns

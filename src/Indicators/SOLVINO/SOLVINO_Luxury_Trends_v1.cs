@@ -20,7 +20,6 @@ namespace NinjaTrader.NinjaScript.Indicators.SOLVINO
   using NinjaTrader.Gui;
   using NinjaTrader.Gui.Chart;
   using NinjaTrader.Gui.NinjaScript;
-  using NinjaTrader.Gui.SuperDom;
   using NinjaTrader.Gui.Tools;
   using NinjaTrader.NinjaScript;
   using NinjaTrader.NinjaScript.DrawingTools;
@@ -489,6 +488,13 @@ namespace NinjaTrader.NinjaScript.Indicators.SOLVINO
     {
       get { return _playAlert; }
       set { _playAlert = value; }
+    }
+
+    [Display(Name = "ColorBars", Description = "Color the bars in the trend color", Order = 7, GroupName = "Visual")]
+    public bool ColorBars
+    {
+      get { return _colorBars; }
+      set { _colorBars = value; }
     }
 
     [XmlIgnore()]

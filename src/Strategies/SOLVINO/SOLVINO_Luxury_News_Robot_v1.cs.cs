@@ -22,6 +22,7 @@ using System.ComponentModel;
 using NinjaTrader.Data;
 using NinjaTrader.NinjaScript;
 using NinjaTrader.NinjaScript.DrawingTools;
+using NinjaTrader.NinjaScript.AddOns;
 using System.Net.Security;
 using System.Windows.Media.Imaging;
 using SharpDX;
@@ -345,8 +346,8 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 			{
 				tradeLongCounter = 0;
 				tradeShortCounter = 0;
-				RemoveDrawObject("maxLongTrades");
-				RemoveDrawObject("maxShortTrades");
+				RemoveDrawObject("BoxTextMaxLongTrades");
+				RemoveDrawObject("BoxTextMaxShortTrades");
 			}
 
 			//------------------------------------------------------
@@ -598,7 +599,11 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 				if (swEmailAlert1 == false && ActiveEmailAlerts == true && DateTimeNow <= nextNewsDate.AddMinutes((minutesBeforeAlert - 1) * -1))
 				{
 					if (MarketReplayCon == false)
+					{
 						swEmailAlert1 = true;
+						SendMail(EmailAddress, SystemName + " - " + nextNewsCountry + " " + nextNewsImpact + " impact: " + nextNewsTitle,
+							nextNewsCountry + " / " + nextNewsImpact + " impact\n" + nextNewsTitle + "\n" + nextNewsDateEmail + " " + nextNewsHourEmail + "\nPrevious: " + nextNewsPrevious + "\nForecast: " + nextNewsForecast);
+					}
 				}
 			}
 			else

@@ -165,8 +165,8 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 				tradeLongCounter = 0;
 				tradeShortCounter = 0;
 				
-				RemoveDrawObject("maxLongTrades");
-				RemoveDrawObject("maxShortTrades");
+				RemoveDrawObject("BoxTextMaxLongTrades");
+				RemoveDrawObject("BoxTextMaxShortTrades");
 			}
 
 			// TRADING TIMER **********************************************************************************************/

@@ -9,7 +9,6 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
     using System.Xml.Serialization;
     using System.Net.NetworkInformation;
     using NinjaTrader.Data;
-    using NinjaTrader.Core.FloatingPoint;
     using NinjaTrader.Cbi;
     using NinjaTrader.Gui.Tools;
     using NinjaTrader.Gui;
@@ -18,6 +17,7 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
     using NinjaTrader.NinjaScript.DrawingTools;
     using NinjaTrader.NinjaScript.Indicators;
     using NinjaTrader.NinjaScript.Indicators.SOLVINO;
+    using NinjaTrader.NinjaScript.AddOns;
     #endregion
 
     [CategoryOrder("Client License Serial", 1)]
@@ -120,6 +120,8 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
             else if (State == State.DataLoaded)
             {
                 IsLicenseSerialValid();
+                // The chart's bars are loaded now, so the history window can be read from them.
+                calculateGlobalDates();
                 // The serial and operator number are passed to the indicator, which is built only
                 // after the serial check. It is added to the chart so its plots show alongside the
                 // strategy.
@@ -164,7 +166,7 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
             // so it never starts before the third bar, e.g. 5 days back from a bar dated the 10th
             // gives the 5th.
             restDaysFromToday = (int)lic_info[0].DataHDays;			// until this date trading
-            CalculateToDay = ChartBars.Bars.GetTime(ChartBars.Count);
+            CalculateToDay = ChartBars.Bars.GetTime(ChartBars.Count - 1);
             CalculateFromDay = CalculateToDay.AddDays(restDaysFromToday * -1);
             CalculateRealFromDay = ChartBars.Bars.GetTime(2);
             if (CalculateRealFromDay < CalculateFromDay)
@@ -211,8 +213,8 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
                 // Reset long & short trade counters
                 tradeLongCounter = 0;
                 tradeShortCounter = 0;
-                RemoveDrawObject("maxLongTrades");
-                RemoveDrawObject("maxShortTrades");
+                RemoveDrawObject("BoxTextMaxLongTrades");
+                RemoveDrawObject("BoxTextMaxShortTrades");
             }
 
 

@@ -15,13 +15,11 @@ using NinjaTrader.Cbi;
 using NinjaTrader.Data;
 using NinjaTrader.Gui;
 using NinjaTrader.Gui.Chart;
-using NinjaTrader.Gui.SuperDom;
 using NinjaTrader.Gui.Tools;
-using Values = NinjaTrader.NinjaScript.DrawingTools.Values;
 using Draw = NinjaTrader.NinjaScript.DrawingTools.Draw;
-using NinjaTrader.Core.FloatingPoint;
 using NinjaTrader.NinjaScript.Indicators.SOLVINO;
 using NinjaTrader.NinjaScript.PerformanceMetrics;
+using NinjaTrader.NinjaScript.AddOns;
 #endregion
 
 namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
