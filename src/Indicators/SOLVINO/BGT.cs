@@ -81,6 +81,7 @@ namespace NinjaTrader.NinjaScript.Indicators.SOLVINO
         _trend[0] = true;
         UpTrend[0] = Input[0];
         DownTrend[0] = Input[0];
+        _th = High[0];
         theTrend[0] = trend;
         return;
       }

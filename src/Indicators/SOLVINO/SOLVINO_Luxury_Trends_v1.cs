@@ -161,12 +161,14 @@ namespace NinjaTrader.NinjaScript.Indicators.SOLVINO
         return;
       }
 
-      // Bar 0 seeds an up trend and both lines at the input, so bar 1 has [1] values to read.
+      // Bar 0 seeds an up trend and both lines at the input, so bar 1 has [1] values to read. Its
+      // high starts _th, so a down flip on bar 1 caps the down line at that high, not at 0.
       if (CurrentBar < 1)
       {
         _trend[0] = true;
         UpTrend[0] = Input[0];
         DownTrend[0] = Input[0];
+        _th = High[0];
         return;
       }
 
