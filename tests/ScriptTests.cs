@@ -63,14 +63,17 @@ namespace NinjaScript.Tests
 		}
 
 		[WpfFact]
-		public void LuxuryTrendsIndicator_DrawsTheLinesAndMarksEveryFlipButTheFirst()
+		public void LuxuryTrendsIndicator_DrawsTheLinesMarksEveryFlipButTheFirstAndColoursTheBars()
 		{
-			var indicator = new LuxuryTrendsIndicator { LicenseSerial = Serial, TradingType = multiplicador_LT.MicroTrading };
+			var indicator = new LuxuryTrendsIndicator { LicenseSerial = Serial, TradingType = multiplicador_LT.MicroTrading, PlayAlert = true, ColorBars = true };
 			indicator.Run(Load(FallRiseFall(Day1)));
 
+			// Flips on bar 1 (down, not marked), 31 (up) and 61 (down); each plays its sound.
 			Assert.Equal(new[] { "31 TriangleUp", "61 TriangleDown" }, indicator.DrawObjects.Values.Select(d => d.Bar + " " + d.Kind).ToArray());
+			Assert.Equal(3, indicator.PlayedSounds.Count);
 			Assert.True(indicator.UpTrend.IsValidDataPoint(55));
 			Assert.True(indicator.DownTrend.IsValidDataPoint(0));
+			Assert.Same(indicator.BarColorDown, indicator.BarBrush);
 		}
 
 		[WpfFact]
@@ -142,9 +145,10 @@ namespace NinjaScript.Tests
 		public void NewsRobot_ShowsTheNextNewsAndAlertsBeforeItsRelease()
 		{
 			DateTime last = Day1.AddMinutes(90);
-			string release = last.AddMinutes(15).ToUniversalTime().ToString("h:mmtt", CultureInfo.InvariantCulture).ToLowerInvariant();
-			string calendar = "<weeklyevents><event><title>Core CPI m/m</title><country>USD</country><date>" + last.ToUniversalTime().ToString("MM-dd-yyyy", CultureInfo.InvariantCulture) +
-				"</date><time>" + release + "</time><impact>High</impact><forecast>0.3%</forecast><previous>0.2%</previous></event></weeklyevents>";
+			// The feed is in UTC; the release is 15 minutes after the last bar, so its alert window starts there.
+			DateTime release = last.AddMinutes(15).ToUniversalTime();
+			string calendar = "<weeklyevents><event><title>Core CPI m/m</title><country>USD</country><date>" + release.ToString("MM-dd-yyyy", CultureInfo.InvariantCulture) +
+				"</date><time>" + release.ToString("h:mmtt", CultureInfo.InvariantCulture).ToLowerInvariant() + "</time><impact>High</impact><forecast>0.3%</forecast><previous>0.2%</previous></event></weeklyevents>";
 			using (var feed = new DownloadNewsTests.Feed(calendar))
 			{
 				var robot = new NewsRobot { LicenseSerial = Serial, NewsXMLurl = feed.Url, ActiveEmailAlerts = true, EmailAddress = "trader@example.com" };

@@ -121,44 +121,36 @@ namespace NinjaTrader.NinjaScript.Indicators
 		}
 	}
 
-	/// <summary>Highest input value over the period, the current bar included.</summary>
-	public class MAX : Indicator
+	/// <summary>Highest or lowest input value over the period, the current bar included.</summary>
+	public abstract class Extreme : Indicator
 	{
 		public int Period { get; set; }
+
+		protected abstract double Pick(double a, double b);
 
 		protected override void OnStateChange()
 		{
 			if (State == State.SetDefaults)
-				AddLine("MAX");
+				AddLine(GetType().Name);
 		}
 
 		protected override void OnBarUpdate()
 		{
-			double max = Input[0];
+			double value = Input[0];
 			for (int k = 1; k < Window(Period); k++)
-				max = Math.Max(max, Input[k]);
-			Value[0] = max;
+				value = Pick(value, Input[k]);
+			Value[0] = value;
 		}
 	}
 
-	/// <summary>Lowest input value over the period, the current bar included.</summary>
-	public class MIN : Indicator
+	public class MAX : Extreme
 	{
-		public int Period { get; set; }
+		protected override double Pick(double a, double b) { return Math.Max(a, b); }
+	}
 
-		protected override void OnStateChange()
-		{
-			if (State == State.SetDefaults)
-				AddLine("MIN");
-		}
-
-		protected override void OnBarUpdate()
-		{
-			double min = Input[0];
-			for (int k = 1; k < Window(Period); k++)
-				min = Math.Min(min, Input[k]);
-			Value[0] = min;
-		}
+	public class MIN : Extreme
+	{
+		protected override double Pick(double a, double b) { return Math.Min(a, b); }
 	}
 
 	/// <summary>Bollinger bands: the SMA of the period, plus and minus NumStdDev standard deviations.</summary>
