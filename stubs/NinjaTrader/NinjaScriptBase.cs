@@ -206,7 +206,7 @@ namespace NinjaTrader.NinjaScript
 		/// <summary>Joins a child indicator to this script: it runs on its input's bars, up to this script's bar.</summary>
 		internal void AddChild(IndicatorBase child, ISeries<double> source)
 		{
-			Bars bars = source as Bars ?? ((source as NinjaScriptBase) ?? ((source as IOwnedSeries) != null ? ((IOwnedSeries)source).Owner : this)).Bars;
+			Bars bars = source as Bars ?? ((IOwnedSeries)source).Owner.Bars;
 			child.BarsArray = new[] { bars };
 			child.CurrentBars = new[] { -1 };
 			child.input = new BarSeries<double>(child, source.GetValueAt);
@@ -265,7 +265,7 @@ namespace NinjaTrader.NinjaScript
 		public PlotStyle PlotStyle { get; set; }
 	}
 
-	public abstract class IndicatorBase : NinjaScriptBase, ISeries<double>
+	public abstract class IndicatorBase : NinjaScriptBase, ISeries<double>, IOwnedSeries
 	{
 		private ISeries<double> inputSource;
 		internal NinjaScriptBase factoryOwner;
@@ -277,6 +277,8 @@ namespace NinjaTrader.NinjaScript
 		public double this[int barsAgo] { get { return Value[barsAgo]; } }
 
 		public double GetValueAt(int barIndex) { return Value.GetValueAt(barIndex); }
+
+		NinjaScriptBase IOwnedSeries.Owner { get { return this; } }
 
 		public void AddPlot(Stroke stroke, PlotStyle plotStyle, string name)
 		{
