@@ -101,15 +101,19 @@ namespace NinjaScript.Tests
 		}
 
 		[Fact]
-		public void AnEventWhoseTimeCannotBeParsed_EndsTheDownload_KeepingTheEventsBeforeIt()
+		public void AnEventWithNoClockTime_KeepsItsDay_ButAnUnreadableDate_EndsTheDownload()
 		{
 			var news = DownloadBoth(Week(
 				Event("Before", "USD", "01-16-2024", "8:30am", "High"),
 				Event("Bank Holiday", "GBP", "01-16-2024", "All Day", "Low"),
-				Event("After", "USD", "01-16-2024", "2:00pm", "High")));
+				Event("After", "USD", "01-16-2024", "2:00pm", "High"),
+				Event("No date", "USD", "", "3:00pm", "High"),
+				Event("Lost", "USD", "01-17-2024", "8:30am", "High")));
 
-			Assert.Equal(new[] { "Before" }, news.Item1.Select(e => e.Title));
-			Assert.Equal(new[] { "Before" }, news.Item2.Select(e => e.Title));
+			Assert.Equal(new[] { "Before", "Bank Holiday", "After" }, news.Item1.Select(e => e.Title));
+			Assert.Equal(new[] { "Before", "Bank Holiday", "After" }, news.Item2.Select(e => e.Title));
+			Assert.Equal(new DateTime(2024, 1, 16), news.Item1[1].Date);
+			Assert.Equal(new DateTime(2024, 1, 16), news.Item2[1].Date);
 		}
 
 		[Fact]

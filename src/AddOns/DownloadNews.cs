@@ -113,11 +113,13 @@ namespace NinjaTrader.NinjaScript.AddOns
             string timeStr = GetString(node, "time");
 
             // Feed times like 8:30am become "8:30 AM" to fit "h:mm tt"; an empty or non-clock time
-            // makes ParseExact throw, which aborts the whole download.
+            // (All Day, Tentative) keeps the date alone, at its midnight.
             timeStr = timeStr.Replace("am", " AM");
             timeStr = timeStr.Replace("pm", " PM");
 
-            eventN.Date = DateTime.ParseExact(dateStr + " " + timeStr, "MM dd yyyy h:mm tt", System.Globalization.CultureInfo.InvariantCulture);
+            DateTime date;
+            eventN.Date = DateTime.TryParseExact(dateStr + " " + timeStr, "MM dd yyyy h:mm tt", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date)
+                ? date : DateTime.ParseExact(dateStr, "MM dd yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
             return eventN;
 

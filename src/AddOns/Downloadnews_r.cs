@@ -98,12 +98,14 @@ namespace NinjaTrader.NinjaScript.AddOns
             string dateStr = GetString(node, "date").Replace("-", " ");
             string timeStr = GetString(node, "time");
 
-            // Converts 8:30am to "8:30 AM"; a time the format cannot read throws and ends the
-            // whole download.
+            // Converts 8:30am to "8:30 AM"; a time the format cannot read (All Day, Tentative)
+            // keeps the date alone, at its midnight.
             timeStr = timeStr.Replace("am", " AM");
             timeStr = timeStr.Replace("pm", " PM");
 
-            eventN.Date = DateTime.ParseExact(dateStr + " " + timeStr, "MM dd yyyy h:mm tt", System.Globalization.CultureInfo.InvariantCulture);
+            DateTime date;
+            eventN.Date = DateTime.TryParseExact(dateStr + " " + timeStr, "MM dd yyyy h:mm tt", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date)
+                ? date : DateTime.ParseExact(dateStr, "MM dd yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
             return eventN;
 
