@@ -36,6 +36,7 @@ namespace NinjaTrader.NinjaScript.Indicators.SOLVINO
     private string fontFamily = "Verdana";
     private SharpDX.Direct2D1.Bitmap myBitmap;
     private SharpDX.WIC.BitmapDecoder bitmapDecoder;
+    private SharpDX.IO.NativeFileStream fileStream;
   private string SystemName = "Luxury Trends v1.2";
     private string siglasVar = "LTTS";
   private string LicenseSerialVar = "";
@@ -140,6 +141,11 @@ namespace NinjaTrader.NinjaScript.Indicators.SOLVINO
         if (bitmapDecoder != null)
         {
           SharpDX.Utilities.Dispose(ref bitmapDecoder);
+        }
+
+        if (fileStream != null)
+        {
+          SharpDX.Utilities.Dispose(ref fileStream);
         }
 
       }
@@ -398,10 +404,10 @@ namespace NinjaTrader.NinjaScript.Indicators.SOLVINO
 
         // pathImage is absolute, so Path.Combine returns it unchanged and UserDataDir has no
         // effect.
-        SharpDX.IO.NativeFileStream fileStream = new SharpDX.IO.NativeFileStream(Path.Combine(NinjaTrader.Core.Globals.UserDataDir, pathImage), SharpDX.IO.NativeFileMode.Open, SharpDX.IO.NativeFileAccess.Read, SharpDX.IO.NativeFileShare.Read);
+        fileStream = new SharpDX.IO.NativeFileStream(Path.Combine(NinjaTrader.Core.Globals.UserDataDir, pathImage), SharpDX.IO.NativeFileMode.Open, SharpDX.IO.NativeFileAccess.Read, SharpDX.IO.NativeFileShare.Read);
 
-        // The decoder is kept in a field so later render targets can rebuild the bitmap; it is
-        // disposed at Terminated.
+        // The decoder and the file it reads on demand are kept in fields so later render targets
+        // can rebuild the bitmap; they are disposed at Terminated.
         bitmapDecoder = new SharpDX.WIC.BitmapDecoder(
           NinjaTrader.Core.Globals.WicImagingFactory,
           fileStream,
@@ -412,17 +418,22 @@ namespace NinjaTrader.NinjaScript.Indicators.SOLVINO
         SharpDX.WIC.FormatConverter formatConverter = new SharpDX.WIC.FormatConverter(NinjaTrader.Core.Globals.WicImagingFactory);
         formatConverter.Initialize(firstFrame, SharpDX.WIC.PixelFormat.Format32bppPRGBA);
         myBitmap = SharpDX.Direct2D1.Bitmap.FromWicBitmap(RenderTarget, formatConverter);
+        formatConverter.Dispose();
+        firstFrame.Dispose();
 
       }
       else
       {
 
         // A Direct2D bitmap belongs to the render target that made it, so a new target needs a new
-        // bitmap.
+        // bitmap; the old one is released first.
+        SharpDX.Utilities.Dispose(ref myBitmap);
         SharpDX.WIC.BitmapSource firstFrame = bitmapDecoder.GetFrame(0);
         SharpDX.WIC.FormatConverter formatConverter = new SharpDX.WIC.FormatConverter(NinjaTrader.Core.Globals.WicImagingFactory);
         formatConverter.Initialize(firstFrame, SharpDX.WIC.PixelFormat.Format32bppPRGBA);
         myBitmap = SharpDX.Direct2D1.Bitmap.FromWicBitmap(RenderTarget, formatConverter);
+        formatConverter.Dispose();
+        firstFrame.Dispose();
 
       }
 
