@@ -121,6 +121,15 @@ namespace NinjaScript.Tests
 		}
 
 		[WpfFact]
+		public void OperatorRobot_WithoutAChart_TradesTheSameFlips()
+		{
+			var robot = new OperatorRobot { LicenseSerial = Serial, theOperator = 1 };
+			robot.Run(Load(FallRiseFall(Day1)), onChart: false);
+
+			Assert.Equal(new[] { "30 Buy 1 @ 106 '' -> Long 1", "61 Sell 1 @ 133 '' -> Flat 0", "61 SellShort 1 @ 133 '' -> Short 1" }, Orders(robot));
+		}
+
+		[WpfFact]
 		public void OperatorRobot_SkipsBarsOlderThanTheHistoryWindow()
 		{
 			var robot = new OperatorRobot { LicenseSerial = Serial, theOperator = 1 };
@@ -139,6 +148,15 @@ namespace NinjaScript.Tests
 
 			Assert.Equal(new[] { "30 SellShort 1 @ 106 '' -> Short 1", "61 BuyToCover 1 @ 133 '' -> Flat 0", "61 Buy 1 @ 133 '' -> Long 1" }, Orders(robot));
 			Assert.Equal("Super Trade PRO v5", robot.ChartIndicators.Single().Name);
+		}
+
+		[WpfFact]
+		public void SuperTradeRobot_WithoutAChart_TradesTheSameFlips()
+		{
+			var robot = new SuperTradeRobot { LicenseSerial = Serial, theOperator = 1, Reverse = true };
+			robot.Run(Load(FallRiseFall(Day1)), onChart: false);
+
+			Assert.Equal(new[] { "30 SellShort 1 @ 106 '' -> Short 1", "61 BuyToCover 1 @ 133 '' -> Flat 0", "61 Buy 1 @ 133 '' -> Long 1" }, Orders(robot));
 		}
 
 		[WpfFact]

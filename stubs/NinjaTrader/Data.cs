@@ -42,6 +42,16 @@ namespace NinjaTrader.Data
 		}
 
 		public DateTime GetTime(int index) { return times[index]; }
+
+		/// <summary>The first bar that closes at or after the time; the last bar for a later time.</summary>
+		public int GetBar(DateTime time)
+		{
+			for (int i = 0; i < Count; i++)
+				if (times[i] >= time)
+					return i;
+			return Count - 1;
+		}
+
 		public double GetOpen(int index) { return opens[index]; }
 		public double GetHigh(int index) { return highs[index]; }
 		public double GetLow(int index) { return lows[index]; }

@@ -58,7 +58,7 @@ namespace NinjaTrader.NinjaScript.DrawingTools
 		/// <summary>Kept at the bar of its start time; the time span is in the text.</summary>
 		public static DrawingTool RegionHighlightX(NinjaScriptBase owner, string tag, DateTime startTime, DateTime endTime, Brush brush, Brush areaBrush, int areaOpacity)
 		{
-			int bar = owner.ChartBars.GetBarIdxByTime(owner.ChartControl, startTime);
+			int bar = owner.Bars.GetBar(startTime);
 			return Keep(owner, tag, "RegionHighlightX", startTime + " - " + endTime, owner.CurrentBar - bar, double.NaN);
 		}
 

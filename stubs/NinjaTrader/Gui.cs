@@ -81,15 +81,6 @@ namespace NinjaTrader.Gui.Chart
 
 		public Bars Bars { get; private set; }
 		public int Count { get { return Bars.Count; } }
-
-		/// <summary>The first bar that closes at or after the time; the last bar for a later time.</summary>
-		public int GetBarIdxByTime(ChartControl chartControl, DateTime time)
-		{
-			for (int i = 0; i < Count; i++)
-				if (Bars.GetTime(i) >= time)
-					return i;
-			return Count - 1;
-		}
 	}
 }
 

@@ -123,6 +123,8 @@ namespace NinjaTrader.NinjaScript
 		public Bars Bars { get { return BarsArray[0]; } }
 		public BarsPeriod BarsPeriod { get { return Bars.BarsPeriod; } }
 		public int CurrentBar { get { return CurrentBars == null ? -1 : CurrentBars[0]; } }
+		/// <summary>The series whose bar is being processed: always the primary (0), as only its bars call OnBarUpdate here.</summary>
+		public int BarsInProgress { get; private set; }
 		public int Count { get { return Bars.Count; } }
 		public bool IsFirstTickOfBar { get { return isFirstTickOfBar; } }
 		public ChartBars ChartBars { get; internal set; }
@@ -145,14 +147,14 @@ namespace NinjaTrader.NinjaScript
 
 		/// <summary>
 		/// The host's part: walks the states and feeds every bar of the file to the script, as a
-		/// chart does with historical data.
+		/// chart does with historical data; without a chart (a backtest) ChartBars and ChartControl stay null.
 		/// </summary>
-		public void Run(Bars bars)
+		public void Run(Bars bars, bool onChart = true)
 		{
 			BarsArray = new[] { bars };
 			CurrentBars = new[] { -1 };
-			ChartBars = new ChartBars(bars);
-			ChartControl = new ChartControl();
+			ChartBars = onChart ? new ChartBars(bars) : null;
+			ChartControl = onChart ? new ChartControl() : null;
 			SetState(State.Configure);
 			SetState(State.DataLoaded);
 			SetState(State.Historical);
@@ -221,6 +223,8 @@ namespace NinjaTrader.NinjaScript
 
 		public void AddDataSeries(BarsPeriodType barsPeriodType, int barsPeriodValue)
 		{
+			if (State != State.Configure)
+				throw new InvalidOperationException("AddDataSeries can only be called in State.Configure, not in " + State + ".");
 			if (barsPeriodType != BarsPeriodType.Minute)
 				throw new NotSupportedException("Only minute series are built from the primary bars.");
 			BarsArray = BarsArray.Concat(new[] { Bars.ToMinutes(barsPeriodValue) }).ToArray();

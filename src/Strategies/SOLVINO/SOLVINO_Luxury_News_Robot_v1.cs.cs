@@ -136,7 +136,7 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 		int tradeShortCounter = 0;
 		int OrderQuantityVar = 1;
 		static DateTime _lastUpdate = DateTime.MinValue;
-		static IList<NewsEvent_r> _news = new List<NewsEvent_r>();
+		IList<NewsEvent_r> _news = new List<NewsEvent_r>();
 
 		[Browsable(false)]
 		string ResponseOk { get; set; }
@@ -196,16 +196,18 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 				IsLicenseSerialValid();
 
 				//--------------------------------------------------
-				//--- News Logo Interface
+				//--- News Logo Interface (only on a chart)
 				//--------------------------------------------------
-				CreateShowLogoInterface();
+				if (ChartControl != null)
+					CreateShowLogoInterface();
 
 				//--------------------------------------------------
 				//--- News data
 				//--------------------------------------------------
 				_lastUpdate = DateTime.MinValue;
-				// The news list and update time are static, shared by every instance of this
-				// strategy, and reset on each configure.
+				// The update time is static, shared by every instance of this strategy; the news
+				// list is this instance's own, so the times it shifts are shifted once. Both are
+				// reset on each configure.
 				_news = new List<NewsEvent_r>();
 
 				//--------------------------------------------------
@@ -240,6 +242,12 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 
 				if (bitmapDecoder != null)
 					Utilities.Dispose(ref bitmapDecoder);
+
+				//----------------------------------------------
+				//--- News Logo interface remove
+				//----------------------------------------------
+				if (ChartControl != null && logo_grid != null)
+					ChartControl.Dispatcher.InvokeAsync((new Action(() => UserControlCollection.Remove(logo_grid))));
 
 				//----------------------------------------------
 				//--- Timer news alerts dispose
@@ -688,11 +696,12 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 					continue;
 
 				//----------------------------------
-				int indexNews = ChartBars.GetBarIdxByTime(ChartControl, e.Date) - CurrentBar;
+				int indexNews = Bars.GetBar(e.Date) - CurrentBar;
 
 				// The highlight width is half the bar period, in minutes or seconds. Example:
 				// 5-minute bars give 5 / 2 = 2 in integer division. For 1-unit bars the width is
-				// 1. For other bar types the width from a previous value is kept.
+				// 1. For other bar types the last width is kept, in minutes (5 at first).
+				dateWidth = e.Date.AddMinutes(lineWidth);
 				if (BarsPeriod.BarsPeriodType.ToString() == "Minute")
 				{
 					if (BarsPeriod.Value != 1)

@@ -125,13 +125,15 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 					trendTime = BarsPeriod.Value;
 				}
 					
+				BarsPeriodType bigTrendType = BarsPeriodType.Minute;
 				if(BigTrendTime == 0)
 				{
 					BigTrendTime = BarsPeriod.Value;
+					bigTrendType = BarsPeriod.BarsPeriodType;	// SIN TIEMPO PROPIO: LA SERIE DEL GRÁFICO, CON SU TIPO (TICK, RANGE...)
 				}
 					
 				// AÑADIR LOS DATOS DE LA SERIE GLOBAL
-				AddDataSeries( BarsPeriodType.Minute, BigTrendTime );
+				AddDataSeries( bigTrendType, BigTrendTime );
 					
 				if(StopLossOnVar)
 				{
@@ -153,6 +155,8 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 
 		protected override void OnBarUpdate()
 		{
+			if(BarsInProgress != 0)		// SOLO OPERA LA SERIE PRINCIPAL; LA GLOBAL SE LEE CON BGT(BarsArray[1])
+				return;
 			if(CurrentBars[0] < 1)
 				return;
 			if(CurrentBars[1] < 1)

@@ -134,13 +134,16 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
                 {
                     trendTime = BarsPeriod.Value;
                 }
+                BarsPeriodType bigTrendType = BarsPeriodType.Minute;
                 if (BigTrendTime == 0)
                 {
                     BigTrendTime = BarsPeriod.Value;
+                    bigTrendType = BarsPeriod.BarsPeriodType;
                 }
                 // Secondary data series must be added in Configure. A BigTrendTime of 0 falls back
-                // to the primary bar period, e.g. a 5-minute chart adds a 5-minute series.
-                AddDataSeries(BarsPeriodType.Minute, BigTrendTime);
+                // to the primary series, e.g. a 5-minute chart adds a 5-minute series and a
+                // 500-tick chart a 500-tick one.
+                AddDataSeries(bigTrendType, BigTrendTime);
                 // Stops and targets are set once here in ticks and apply to every entry. Changing
                 // them mid-run has no effect until the strategy is reconfigured.
                 if (StopLossOnVar)
@@ -162,13 +165,13 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 
         private void calculateGlobalDates()
         {
-            // The history window runs from the last chart bar back DataHDays days. It is clamped
+            // The history window runs from the last bar back DataHDays days. It is clamped
             // so it never starts before the third bar, e.g. 5 days back from a bar dated the 10th
             // gives the 5th.
             restDaysFromToday = (int)lic_info[0].DataHDays;			// until this date trading
-            CalculateToDay = ChartBars.Bars.GetTime(ChartBars.Count - 1);
+            CalculateToDay = Bars.GetTime(Bars.Count - 1);
             CalculateFromDay = CalculateToDay.AddDays(restDaysFromToday * -1);
-            CalculateRealFromDay = ChartBars.Bars.GetTime(2);
+            CalculateRealFromDay = Bars.GetTime(2);
             if (CalculateRealFromDay < CalculateFromDay)
             {
                 CalculateRealFromDay = CalculateFromDay;
@@ -188,6 +191,10 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 
         protected override void OnBarUpdate()
         {
+            // Only the primary series trades; updates of the added big-trend series are skipped.
+            if (BarsInProgress != 0)
+            { return; }
+
             // At least two primary bars must exist before any trend or position logic runs.
             if (CurrentBars[0] < 1)
             { return;}
@@ -196,7 +203,7 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
             if (!systemKO)
             {  return; }
 
-            CalculateNavDay = ChartBars.Bars.GetTime(CurrentBar);
+            CalculateNavDay = Bars.GetTime(CurrentBar);
             // Bars dated before CalculateFromDay are painted grey and skipped, so no orders are
             // placed for them.
             if (CalculateNavDay < CalculateFromDay)

@@ -148,22 +148,23 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 
 				BigTrendActive 		= false;
 			}
-			else if (State == State.Configure)
+			else if (State == State.DataLoaded)
 			{
 				IsLicenseSerialValid();
 				OperatorIndicator = SOLVINO_Super_Trade_PRO_v5(LicenseSerialVar, theOperator);
 				AddChartIndicator(OperatorIndicator);
 			}
-			else if (State == State.DataLoaded)
+			else if (State == State.Configure)
 			{
-				// A zero value falls back to the primary series' period. For example, on a
-				// 5-minute chart a BigTrendTime of 0 becomes 5.
+				// A zero value falls back to the primary series. For example, on a 5-minute chart
+				// a BigTrendTime of 0 becomes 5, and on a 500-tick chart a 500-tick series.
 				if (trendTime == 0) {trendTime = BarsPeriod.Value;}
-				if (BigTrendTime == 0) {BigTrendTime = BarsPeriod.Value;}
+				Data.BarsPeriodType bigTrendType = Data.BarsPeriodType.Minute;
+				if (BigTrendTime == 0) {BigTrendTime = BarsPeriod.Value; bigTrendType = BarsPeriod.BarsPeriodType;}
 				
-				// The secondary minute series always uses BigTrendTime, so it must be resolved to
-				// a non-zero value first.
-				AddDataSeries(Data.BarsPeriodType.Minute, BigTrendTime);
+				// The secondary series always uses BigTrendTime, so it must be resolved to a
+				// non-zero value first. Data series can only be added in Configure.
+				AddDataSeries(bigTrendType, BigTrendTime);
 				
 				// Stop loss takes precedence, and the trailing stop is set only when stop loss is
 				// off. The profit target is independent of both.
@@ -194,6 +195,10 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 
 		protected override void OnBarUpdate()
 		{
+			// Only the primary series trades; updates of the added big-trend series are skipped.
+			if (BarsInProgress != 0)
+				return;
+
 			// The first bar is skipped, so the logic always has a previous bar to work with.
 			if (CurrentBars[0] < 1)
 				return;
@@ -202,7 +207,7 @@ namespace NinjaTrader.NinjaScript.Strategies.SOLVINO
 			// the serial is blank, so every later step on every bar is skipped.
 			if(!systemKO) {return;} // Ok system
 		
-			CalculateNavDay 	 = ChartBars.Bars.GetTime(CurrentBar);
+			CalculateNavDay 	 = Bars.GetTime(CurrentBar);
 			
 			// Verificar si estamos al inicio de una nueva sesión
 			if (Bars.IsFirstBarOfSession && IsFirstTickOfBar)
