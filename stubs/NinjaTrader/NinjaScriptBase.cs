@@ -124,7 +124,7 @@ namespace NinjaTrader.NinjaScript
 		public BarsPeriod BarsPeriod { get { return Bars.BarsPeriod; } }
 		public int CurrentBar { get { return CurrentBars == null ? -1 : CurrentBars[0]; } }
 		/// <summary>The series whose bar is being processed: always the primary (0), as only its bars call OnBarUpdate here.</summary>
-		public int BarsInProgress { get; private set; }
+		public int BarsInProgress { get; }
 		public int Count { get { return Bars.Count; } }
 		public bool IsFirstTickOfBar { get { return isFirstTickOfBar; } }
 		public ChartBars ChartBars { get; internal set; }
